@@ -62,7 +62,6 @@ namespace Autodesk.Windows
 
     public enum RibbonItemSize
     {
-        Standard,
         Large
     }
 
