@@ -114,10 +114,6 @@ namespace DorviRix
             rPanel1.Source = rPanelSrc1;
             ribTab.Panels.Add(rPanel1);
 
-            // The assembly folder is read here, but the icons in this method are built from kdir,
-            // not from this value.
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
        
             string img1 = kdir + "AlroVioFiles\\Kselect.png";
 
@@ -236,8 +232,6 @@ namespace DorviRix
             rPanel2.Source = rPanelSrc2;
             ribTab.Panels.Add(rPanel2);
 
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
 
             string img1 = kdir + "AlroVioFiles\\pqin.png";
 
@@ -337,8 +331,6 @@ namespace DorviRix
             RibbonPanel rPanel3 = new RibbonPanel();
             rPanel3.Source = rPanelSrc3;
             ribTab.Panels.Add(rPanel3);
-
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
 
             string img1 = kdir + "AlroVioFiles\\urin.png";
@@ -519,8 +511,6 @@ namespace DorviRix
             rPanel4.Source = rPanelSrc4;
             ribTab.Panels.Add(rPanel4);
 
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
 
             string img1 = kdir + "AlroVioFiles\\pt2lev.png";
 
@@ -647,8 +637,6 @@ namespace DorviRix
             RibbonPanel rPanel5 = new RibbonPanel();
             rPanel5.Source = rPanelSrc5;
             ribTab.Panels.Add(rPanel5);
-
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
 
             string img1 = kdir + "AlroVioFiles\\kabout.png";
